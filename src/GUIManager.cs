@@ -88,11 +88,9 @@ public class GUIManager : MonoBehaviour {
 			optionsOFF();
 			gameGUIOFF();
 		}
-		// The banner is loaded hidden at the bottom and only shown when play starts and adsRemoved
-		// is 0.
-		bannerView = new GoogleMobileAds.Api.BannerView("YOUR_ADMOB_BANNER_UNIT_ID", GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
-		bannerView.LoadAd(new GoogleMobileAds.Api.AdRequest.Builder().Build());
-		bannerView.Hide ();
+		// The banner is loaded hidden at the saved location and only shown when play starts and
+		// adsRemoved is 0.
+		AdsLocation2();
 		
 		// Initialize Unibiller
 		Unibiller.onBillerReady += (state) => {if(state == UnibillState.SUCCESS){
@@ -289,6 +287,7 @@ public class GUIManager : MonoBehaviour {
 			break;
 			
 		case "AdsLocation":
+			AdsLocation();
 			break;
 		}
 	}
