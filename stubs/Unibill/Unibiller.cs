@@ -6,8 +6,7 @@ using UnityEngine;
 
 public enum UnibillState
 {
-	SUCCESS,
-	CRITICAL_ERROR
+	SUCCESS
 }
 
 public static class Unibiller

@@ -56,11 +56,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Quaternion
@@ -121,9 +116,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-
-		public static int seed { set { random = new System.Random(value); } }
+		static readonly System.Random random = new System.Random();
 
 		public static int Range(int min, int max)
 		{

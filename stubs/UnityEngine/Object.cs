@@ -28,11 +28,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		public static void Destroy(Object obj)
 		{
 			if (obj) Host.destroyQueue.Add(obj);
