@@ -9,7 +9,8 @@ public class SaveManagerTests
 	[Fact]
 	public void FirstLoadWritesTheDefaultsAndEveryValueSurvivesTheFile()
 	{
-		string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		string file = Game.NewPrefsFile();
+		Game.Fresh();
 		Host.Launch(file);
 		SaveManager.LoadData();
 		string[] lines = File.ReadAllLines(file);

@@ -14,7 +14,7 @@ namespace UnityEngine
 			Host.Print("android: new " + className + Args(args));
 		}
 
-		AndroidJavaObject(string className)
+		internal AndroidJavaObject(string className)
 		{
 			this.className = className;
 		}
