@@ -1,7 +1,6 @@
 // The host's part for this game, as Unity does it from the scene file: builds the scene from the
 // game's own classes, sets each script's public fields, keeps the prefabs out of the scene, and runs
 // the frames for the typed commands. Sprites, clips and textures are blank placeholders with names.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
