@@ -16,6 +16,8 @@ public class Scene
 	public GameObject road;
 	public GameObject moreBy;
 	public GameObject thanks;
+	public GameObject city;
+	public GameObject[] people;
 	public readonly List<GameObject> buttons = new List<GameObject>();
 	readonly List<GameObject> landed = new List<GameObject>();
 
@@ -140,7 +142,7 @@ public class Scene
 			fire.AddComponent<SpriteRenderer>();
 			cars[i].AddComponent<CarDriveThenDestroy>().fire = fire;
 		}
-		GameObject[] people = new GameObject[13];
+		people = new GameObject[13];
 		for (int i = 0; i < 13; i++)
 		{
 			people[i] = Prefab(i < 9 ? "person" + i : i % 2 == 1 ? "banana" + i : "creeper" + i, "Person");
@@ -176,7 +178,7 @@ public class Scene
 
 		road = Make("road", null, 0, -3.5f, 0);
 		road.tag = "Road";
-		GameObject city = Make("city", null, 0, 0, 5);
+		city = Make("city", null, 0, 0, 5);
 		city.AddComponent<SpriteRenderer>().sprite = Sprites("city")[0];
 		SetRenderingLayer layer = city.AddComponent<SetRenderingLayer>();
 		layer.sortingLayer = "Background";
@@ -313,9 +315,7 @@ public class Scene
 			case "tap":
 				GameObject button = buttons.FirstOrDefault(b => b.name == words[words.Length - 1] && b.activeInHierarchy);
 				if (button == null) return "no button " + words[words.Length - 1] + " is shown\n" + Status();
-				Camera view = camera.GetComponent<Camera>();
-				Vector3 p = button.transform.position - camera.transform.position;
-				Host.mousePosition = new Vector3((p.x / (2 * view.orthographicSize * view.aspect) + 0.5f) * Screen.width, (p.y / (2 * view.orthographicSize) + 0.5f) * Screen.height, 0);
+				Host.mousePosition = ScreenPoint(button);
 				Host.mouseHeld = true;
 				Host.Frame();
 				Host.mouseHeld = false;
@@ -348,6 +348,14 @@ public class Scene
 				return "commands: tap NAME, hold N, release, wait N, land, topple, escape\n" + Status();
 		}
 		return Status();
+	}
+
+	/// <summary>Where an object shows on the screen, in pixels.</summary>
+	public Vector3 ScreenPoint(GameObject o)
+	{
+		Camera view = camera.GetComponent<Camera>();
+		Vector3 p = o.transform.position - camera.transform.position;
+		return new Vector3((p.x / (2 * view.orthographicSize * view.aspect) + 0.5f) * Screen.width, (p.y / (2 * view.orthographicSize) + 0.5f) * Screen.height, 0);
 	}
 
 	static void Frames(int count)

@@ -5,13 +5,57 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 static class Game
 {
+	/// <summary>What the server on 127.0.0.1 answers each GET with; a 404 while null.</summary>
+	public static byte[] picture;
+
+	// The download goes through the http_proxy setting, which points at this machine; it is set
+	// before the first download of the process.
+	static readonly TcpListener server = Serve();
+
+	static TcpListener Serve()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+		Environment.SetEnvironmentVariable("no_proxy", null);
+		Task.Run(() =>
+		{
+			while (true)
+			{
+				using (TcpClient client = listener.AcceptTcpClient())
+				{
+					try
+					{
+						NetworkStream stream = client.GetStream();
+						var request = new StringBuilder();
+						int b;
+						while (!request.ToString().EndsWith("\r\n\r\n") && (b = stream.ReadByte()) >= 0) request.Append((char)b);
+						byte[] body = picture ?? new byte[0];
+						byte[] head = Encoding.ASCII.GetBytes((picture == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+						stream.Write(head, 0, head.Length);
+						stream.Write(body, 0, body.Length);
+					}
+					catch (IOException)
+					{
+					}
+				}
+			}
+		});
+		return listener;
+	}
+
 	static readonly KeyValuePair<FieldInfo, object>[] freshStatics = typeof(GUIManager).Assembly.GetTypes()
 		.Where(t => !t.ContainsGenericParameters)
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -37,5 +81,33 @@ static class Game
 	{
 		Fresh();
 		return Scene.Launch(prefsFile);
+	}
+
+	/// <summary>A PlayerPrefs file as an earlier launch leaves it, sound and music on, with these lines.</summary>
+	public static string Prefs(params string[] lines)
+	{
+		string file = NewPrefsFile();
+		File.WriteAllLines(file, new[] { "FirstTime=1", "AudioEnabled=1", "MusicEnabled=1", "adsLocation=1" }.Concat(lines));
+		return file;
+	}
+
+	/// <summary>A launch with the sign-in question closed and a round started from the menu.</summary>
+	public static Scene Play(string prefsFile)
+	{
+		Scene scene = Launch(prefsFile);
+		scene.Run("tap Back");
+		scene.Run("tap PlayNow");
+		scene.Run("wait 1");
+		return scene;
+	}
+
+	public static string Printed()
+	{
+		return output.ToString();
+	}
+
+	public static GameObject[] Tagged(string tag)
+	{
+		return GameObject.FindGameObjectsWithTag(tag);
 	}
 }
