@@ -101,9 +101,40 @@ static class Game
 		return scene;
 	}
 
+	/// <summary>Once the marker may drop again: the button held a frame and released.</summary>
+	public static void Drop(Scene scene)
+	{
+		for (int i = 0; i < 1000 && (!Gameplay.ableToDrop2 || Gameplay.dropDelay); i++) scene.Run("wait 1");
+		scene.Run("hold 1");
+		scene.Run("release");
+	}
+
+	/// <summary>A block dropped, landed and counted down to its point.</summary>
+	public static void Point(Scene scene)
+	{
+		Drop(scene);
+		scene.Run("land");
+		scene.Run("wait 73");
+	}
+
+	/// <summary>A block dropped and toppled, and the second until the end buttons show.</summary>
+	public static void Fall(Scene scene)
+	{
+		Drop(scene);
+		scene.Run("topple");
+		scene.Run("wait 61");
+	}
+
 	public static string Printed()
 	{
 		return output.ToString();
+	}
+
+	/// <summary>The children of an object, as Unity's Transform enumerates them.</summary>
+	public static GameObject[] Children(GameObject parent)
+	{
+		var children = (List<Transform>)typeof(Transform).GetField("children", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parent.transform);
+		return children.Select(t => t.gameObject).ToArray();
 	}
 
 	public static GameObject[] Tagged(string tag)

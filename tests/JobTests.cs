@@ -126,7 +126,7 @@ public class JobTests
 		scene.Run("tap Back");
 		scene.Run("tap Options");
 		Assert.EndsWith("toggles soundOn musicOn sirenOn signedOut adsBottom", scene.Status());
-		foreach (string toggle in new[] { "AudioEnabler", "MusicEnabler", "SirenToggle", "AdsLocation" }) scene.Run("tap " + toggle);
+		foreach (string toggle in new[] { "AudioEnabler", "MusicEnabler", "AdsLocation", "SirenToggle" }) scene.Run("tap " + toggle);
 		Assert.EndsWith("toggles soundOff musicOff sirenOff signedOut adsTop", scene.Status());
 		string[] saved = File.ReadAllLines(file);
 		Assert.Contains("AudioEnabled=0", saved);
