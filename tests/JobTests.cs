@@ -185,6 +185,9 @@ public class JobTests
 		Assert.Contains("billing: restore: nothing to restore", Game.Printed());
 		Assert.Equal(0, SaveManager.adsRemoved);
 		Assert.False(scene.thanks.activeSelf);
+		scene.Run("tap BackOptions");
+		scene.Run("tap PlayNow");
+		Assert.Contains("ad: banner shown at Bottom", Game.Printed());
 
 		Unibiller.RecordPurchase("removeads");
 		try
