@@ -125,6 +125,14 @@ static class Game
 		scene.Run("wait 61");
 	}
 
+	/// <summary>What physics reports when an object tagged EnemySquare enters the block's trigger.</summary>
+	public static void EnemySquareHits(GameObject block)
+	{
+		var enemy = new GameObject("enemy");
+		enemy.tag = "EnemySquare";
+		block.SendMessage("OnTriggerEnter", enemy.AddComponent<Collider>());
+	}
+
 	public static string Printed()
 	{
 		return output.ToString();

@@ -55,10 +55,7 @@ public class JobTests
 	{
 		string file = Game.NewPrefsFile();
 		Scene scene = Game.Play(file);
-		scene.Run("hold 40");
-		scene.Run("release");
-		scene.Run("land");
-		scene.Run("wait 80");
+		Game.Point(scene);
 		scene.Run("topple");
 		scene.Run("wait 50");
 		Assert.False(scene.gameplay.replayButton.activeSelf);
@@ -102,10 +99,7 @@ public class JobTests
 
 		scene.Run("tap PlayNow");
 		scene.Run("wait 1");
-		scene.Run("hold 1");
-		scene.Run("release");
-		scene.Run("topple");
-		scene.Run("wait 61");
+		Game.Fall(scene);
 		scene.Run("tap BackFromGame");
 		scene.Run("wait 2");
 		Assert.True(scene.gui.mainMenu.activeSelf);
@@ -200,10 +194,7 @@ public class JobTests
 			Assert.False(scene.buttons.First(b => b.name == "NoAds").activeSelf);
 			scene.Run("tap PlayNow");
 			scene.Run("wait 1");
-			scene.Run("hold 1");
-			scene.Run("release");
-			scene.Run("topple");
-			scene.Run("wait 70");
+			Game.Fall(scene);
 			Assert.True(scene.gameplay.replayButton.activeSelf);
 			Assert.DoesNotContain("ad: banner shown", Game.Printed());
 			Assert.DoesNotContain("ad: interstitial", Game.Printed());

@@ -75,9 +75,7 @@ public class TipDetectionTests
 		block.SendMessage("OnTriggerEnter", new GameObject("cloud").AddComponent<Collider>());
 		scene.Run("wait 1");
 		Assert.True(Gameplay.gameOn);
-		var enemy = new GameObject("enemy");
-		enemy.tag = "EnemySquare";
-		block.SendMessage("OnTriggerEnter", enemy.AddComponent<Collider>());
+		Game.EnemySquareHits(block);
 		scene.Run("wait 100");
 		Assert.False(Gameplay.gameOn);
 		Assert.Equal(0, Gameplay.playerScore);
@@ -260,9 +258,7 @@ public class WindowDecisionTests
 		WindowDecision[] windows = Game.Children(block).Select(c => c.GetComponent<WindowDecision>()).Where(w => w).ToArray();
 		int[] types = { 9, 4, 15, 16 };
 		for (int i = 0; i < 4; i++) windows[i].GetComponent<SpriteRenderer>().sprite = windows[i].windowType[types[i]];
-		var enemy = new GameObject("enemy");
-		enemy.tag = "EnemySquare";
-		block.SendMessage("OnTriggerEnter", enemy.AddComponent<Collider>());
+		Game.EnemySquareHits(block);
 		scene.Run("wait 30");
 		string[] fallen = Game.Tagged("Person").Where(p => p.GetComponent<PersonFall>()).Select(p => p.name).OrderBy(n => n).ToArray();
 		Assert.Equal(new[] { "fallingPerson0(Clone)", "fallingPerson5(Clone)", "fallingPerson7(Clone)", "fallingPerson8(Clone)", "fallingPerson9(Clone)" }, fallen);
