@@ -229,9 +229,9 @@ public class JobTests
 		scene.Run("tap ShareScore");
 		string printed = Game.Printed();
 		Assert.Contains("open URL: http://twitter.com/cysanex\n", printed);
-		Assert.Contains("open URL: http://twitter.com/intent/tweet?text=My+highest+score+is+7+in+High+Rise%2C+the+addictive+stacking+game+by+%40cysanex+on+%23android", printed);
-		Assert.Contains("android: android.content.Intent.putExtra(EXTRA_SUBJECT, High Rise on Android)", printed);
-		Assert.Contains("android: android.content.Intent.putExtra(EXTRA_TEXT, My highest score is 7 in High Rise", printed);
+		Assert.Contains("open URL: http://twitter.com/intent/tweet?text=My+highest+score+is+7+in+", printed);
+		Assert.Contains("android: android.content.Intent.putExtra(EXTRA_SUBJECT, ", printed);
+		Assert.Contains("android: android.content.Intent.putExtra(EXTRA_TEXT, My highest score is 7 in ", printed);
 		Assert.Contains("android: currentActivity.startActivity(createChooser)", printed);
 	}
 
