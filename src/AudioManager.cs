@@ -428,8 +428,6 @@ public class AudioManager : MonoBehaviour {
 	{
 		
 		// Four sources are used in rotation so overlapping collapses do not cut each other off.
-		// The blocks are sequential ifs, so one call that passes the 0.2 s gate plays all four
-		// sources, and collapseRandom ends back at 0.
 		if (collapse [randChoice3] && audioEnabled == true && timer > 0.2f) 
 		{
 			if (collapseRandom == 0)
@@ -441,7 +439,7 @@ public class AudioManager : MonoBehaviour {
 				timer = 0;
 			}
 		
-			if (collapseRandom == 1)
+			else if (collapseRandom == 1)
 			{
 				randChoice3 = Random.Range(0, collapse.Length);
                 CollapsePlayer2.clip = collapse[randChoice3];
@@ -450,7 +448,7 @@ public class AudioManager : MonoBehaviour {
 				timer = 0;
 			}
 
-			if (collapseRandom == 2)
+			else if (collapseRandom == 2)
 			{
 				randChoice3 = Random.Range(0, collapse.Length);
 				CollapsePlayer3.clip = collapse[randChoice3];
@@ -459,7 +457,7 @@ public class AudioManager : MonoBehaviour {
 				timer = 0;
 			}
 
-			if (collapseRandom == 3)
+			else if (collapseRandom == 3)
 			{
 				randChoice3 = Random.Range(0, collapse.Length);
                 CollapsePlayer4.clip = collapse[randChoice3];
@@ -482,7 +480,7 @@ public class AudioManager : MonoBehaviour {
 	{
 
 
-		// Same rotation over three sources; each call plays all three and leaves splatRandom at 0.
+		// Same rotation over three sources, one per call.
 		// Only splat[0] and splat[1] are used.
 		if (timer2 > 0.2f)
 		{
@@ -495,7 +493,7 @@ public class AudioManager : MonoBehaviour {
 				timer2 = 0;
 			}
 
-			if (splatRandom == 1 && audioEnabled == true)
+			else if (splatRandom == 1 && audioEnabled == true)
 			{
 				randChoice4 = Random.Range(0, 2);
 				SplatPlayer2.clip = splat[randChoice4];
@@ -505,7 +503,7 @@ public class AudioManager : MonoBehaviour {
 			}
 
 
-			if (splatRandom == 2 && audioEnabled == true)
+			else if (splatRandom == 2 && audioEnabled == true)
 			{
 				randChoice4 = Random.Range(0, 2);
 				SplatPlayer3.clip = splat[randChoice4];

@@ -27,7 +27,7 @@ public class CreeperExplode : MonoBehaviour {
 			grow = true;
 			explosion.gameObject.SetActive(true);
 			explosion.transform.localPosition = new Vector3(explosion.transform.localPosition.x, explosion.transform.localPosition.y, 0f);
-			Instantiate(creepexplode, new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.x), Quaternion.identity);
+			Instantiate(creepexplode, new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z), Quaternion.identity);
 			timer = 5;
 			
 		}

@@ -6,6 +6,7 @@ public class FireScript : MonoBehaviour {
 	public Sprite[] fireTextures;
 	float timer;
 	float timer2;
+	float fireDelay;
 	
 	// Use this for initialization
 	void Start () {
@@ -26,9 +27,12 @@ public class FireScript : MonoBehaviour {
 				}
 				timer = 0;
 			}
+			if(timer2 == 0){
+				fireDelay = Random.Range(0.25f, 10f);
+			}
 			timer2 += Time.deltaTime;
-			// The fire appears at a random moment, up to about 10 s after fireOn.
-			if(timer2 > Random.Range(0.25f, 10f)){
+			// The fire appears at a random moment, drawn once, up to 10 s after fireOn.
+			if(timer2 > fireDelay){
 				if(Gameplay.maxFires < 50){
 					fire.enabled = true;
 					this.gameObject.tag = "FireActive";

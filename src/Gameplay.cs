@@ -121,11 +121,12 @@ public class Gameplay : MonoBehaviour
 
 
     /// <summary>
-    /// Each interstitial is replaced with a fresh instance and request rather than reused after it
-    /// has been shown.
+    /// Each interstitial is destroyed and replaced with a fresh instance and request rather than
+    /// reused after it has been shown.
     /// </summary>
     void requestNewAd()
     {
+         interstitial.Destroy();
          interstitial = new InterstitialAd("YOUR_AD_UNIT_ID");
 
          AdRequest request = new AdRequest.Builder()

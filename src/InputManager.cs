@@ -63,7 +63,7 @@ public class InputManager : MonoBehaviour {
 			if(touch.phase == TouchPhase.Began && touch.phase != TouchPhase.Canceled){
 				hit = Physics2D.Raycast(inputPos,new Vector2( 0.0f, 0.0f), 0.1f, mask);
 				
-				if(hit.collider!=null && !GUIManager.disableTouch){
+				if(hit.collider!=null && !GUIManager.disableTouch && !button){
 					ButtonPressed(hit.transform);
 				}else{
 				}

@@ -11,6 +11,7 @@ bool right;
 float rotateSlightly;
 float rotateTimer;
 float screamTimer;
+float runTime;
 
 	// Use this for initialization
 	void Start () 
@@ -61,6 +62,10 @@ float screamTimer;
 		if(Gameplay.collided == true)
 		{
 			currentPerson.sprite = personScared;
+			if(screamTimer == 0)
+			{
+				runTime = Random.Range(1f,5f);
+			}
 			screamTimer += Time.deltaTime;
 			if(rotateTimer > 0.2f)
 			{
@@ -79,9 +84,8 @@ float screamTimer;
 			}
 			if(left == true)
 			{
-				// The 1–5 s limit is redrawn every frame, so a run's length is not one fixed draw.
-				// Movement is per frame: 0.0065 × 2.5 ≈ 0.016 units.
-				if(screamTimer < Random.Range(1f,5f))
+				// Each run lasts one 1–5 s draw. Movement is per frame: 0.0065 × 2.5 ≈ 0.016 units.
+				if(screamTimer < runTime)
 				{
 					person.transform.position = new Vector3(person.transform.position.x - speed * 2.5f,person.transform.position.y,person.transform.position.z);
 				}
@@ -94,7 +98,7 @@ float screamTimer;
 			}
 			if(right == true)
 			{
-				if(screamTimer < Random.Range(1f,5f))
+				if(screamTimer < runTime)
 				{
 					person.transform.position = new Vector3(person.transform.position.x + speed * 2.5f,person.transform.position.y,person.transform.position.z);
 				}

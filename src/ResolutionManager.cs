@@ -43,15 +43,15 @@ public class ResolutionManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each aspect is matched within 0.01, and the first match in this order wins. For example,
-	/// 0.6586621 picks scale10x16 only because 0.6660448 is more than 0.01 away.
+	/// Each aspect is matched within 0.01 (0.6660448 within 0.005, so that 0.6586621 reaches
+	/// scale10x16), and the first match in this order wins.
 	/// </summary>
 	void CalculateAspectRatio(){
 		if(Mathf.Abs(Camera.main.aspect - 0.8003731f) < 0.01f){
 			scaleFactor = scale4x5;
 		}else if (Mathf.Abs(Camera.main.aspect - 0.75f) < 0.01f){
 			scaleFactor = scale3x4;
-		}else if (Mathf.Abs(Camera.main.aspect - 0.6660448f) < 0.01f){
+		}else if (Mathf.Abs(Camera.main.aspect - 0.6660448f) < 0.005f){
 			scaleFactor = scale2x3;
 		}else if (Mathf.Abs(Camera.main.aspect - 0.625f) < 0.01f){
 			scaleFactor = scale10x16;

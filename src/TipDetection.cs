@@ -17,6 +17,7 @@ float rotation;
 bool burnedOut = true;
 float droppedSoFar;
 float burnTimer;
+int burnDelay;
 public GameObject correctDrop;
 
 	// Use this for initialization
@@ -112,10 +113,14 @@ public GameObject correctDrop;
 			{
 				if(burnTimer < 6)
 				{
+					if(burnTimer == 0)
+					{
+						burnDelay = Random.Range(0,5);
+					}
 					burnTimer += Time.deltaTime;
-					// Integer Range(0,5) gives 0–4 and is redrawn each frame. Setting burnTimer to
-					// 6 makes the burned sprite, materials[3] to [5], happen once.
-					if(burnTimer > Random.Range(0,5))
+					// Integer Range(0,5) gives 0–4 s, drawn once. Setting burnTimer to 6 makes the
+					// burned sprite, materials[3] to [5], happen once.
+					if(burnTimer > burnDelay)
 					{
 						square.sprite = materials[Random.Range(3,6)];
 						correctDrop.gameObject.SetActive(false);

@@ -56,6 +56,7 @@ public class JobTests
 		string file = Game.NewPrefsFile();
 		Scene scene = Game.Play(file);
 		Game.Point(scene);
+		for (int i = 0; i < 20; i++) Object.Instantiate(Game.Tagged("Fire")[0], new Vector3(0, 0, 0), Quaternion.identity);
 		scene.Run("topple");
 		scene.Run("wait 50");
 		Assert.False(scene.gameplay.replayButton.activeSelf);
@@ -65,7 +66,6 @@ public class JobTests
 		Assert.Contains("Best Score=1", File.ReadAllLines(file));
 		Assert.Equal(1, SaveManager.gamesPlayed);
 		Assert.True(scene.gameplay.smoke.activeSelf);
-		Assert.NotEmpty(Game.Tagged("FireActive"));
 		Assert.All(Game.Tagged("Car"), car => Assert.True(car.GetComponent<CarDriveThenDestroy>().fire.activeSelf));
 		Assert.All(Game.Tagged("Person").Select(p => p.GetComponent<PersonWalkThenDestroy>()).Where(p => p), p => Assert.EndsWith("Scared", p.currentPerson.sprite.name));
 		Assert.Equal("baseBurnt", Game.Tagged("Dropped")[0].GetComponent<SpriteRenderer>().sprite.name);
@@ -73,6 +73,10 @@ public class JobTests
 		Assert.Contains("sound: siren on SirenPlayer", printed);
 		Assert.Contains("sound: fireLoop on FirePlayer", printed);
 		Assert.Contains("play games: increment YOUR_ACHIEVEMENT_ID_WHERE_S_THE_FIRE by 1", printed);
+		scene.Run("wait 50");
+		Assert.NotEmpty(Game.Tagged("Fire"));
+		scene.Run("wait 500");
+		Assert.Empty(Game.Tagged("Fire"));
 
 		scene.Run("tap GoButton");
 		scene.Run("wait 1");

@@ -234,7 +234,7 @@ public class ResolutionManagerTests
 	[Fact]
 	public void AnAspectWithinAHundredthTakesTheFirstFactorInOrderAndOthersFallBackToOnePointFive()
 	{
-		foreach (int[] screen in new[] { new[] { 745, 1000, 422 }, new[] { 660, 1000, 375 }, new[] { 1000, 1000, 1500 } })
+		foreach (int[] screen in new[] { new[] { 745, 1000, 422 }, new[] { 666, 1000, 375 }, new[] { 1000, 1000, 1500 } })
 		{
 			Game.Fresh();
 			Screen.width = screen[0];

@@ -96,5 +96,10 @@ namespace GoogleMobileAds.Api
 			Host.Print("ad: interstitial shown");
 			client.ShowInterstitial();
 		}
+
+		public void Destroy()
+		{
+			client.DestroyInterstitial();
+		}
 	}
 }
